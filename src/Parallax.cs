@@ -18,11 +18,10 @@ public class Parallax : MonoBehaviour
 		// rightward limit.
 		if (dir == -1) {
 			if (transform.position.x < positionStart.x) {
-				// Wrapping sets y and z to zero.
-				transform.position = new Vector3(limitX, 0, 0);
+				transform.position = new Vector3(limitX, positionStart.y, positionStart.z);
 			}
 			if (img2.transform.position.x < positionStart.x) {
-				img2.transform.position = new Vector3(limitX, 0, 0);
+				img2.transform.position = new Vector3(limitX, positionStart.y, positionStart.z);
 			}
 		} else {
 			if (transform.position.x > limitX) {
