@@ -28,9 +28,10 @@ namespace UnityEngine {
 	public class GameObject : Object {
 		public string name, tag = "Untagged";
 		public bool activeSelf = true;
-		internal List<Component> components;
+		internal List<Component> components = new();
 		public GameObject(string name) {
-			(this.name, components) = (name, new() { new Transform { gameObject = this } });
+			this.name = name;
+			AddComponent<Transform>();
 			SceneManager.objects.Add(this);
 		}
 		public Transform transform => GetComponent<Transform>();
